@@ -989,7 +989,7 @@ namespace Beltara.DisplayPort.API
             FPGACommand commandCode = (FPGACommand)irqArgs.InterruptType;
             switch(commandCode)
             {
-                case FPGACommand.IRQ_AUXHDCP_EMERGENCY:
+                case FPGACommand.HOTPLUG_DETECT_INT:
                     // This cast relies on the manager raising this interrupt type with
                     // HotPlugInterruptArgs. Only EventType 0 releases the wait in
                     // PHYSinkDPAUXSetup.

@@ -90,29 +90,29 @@ namespace Beltara.DisplayPort.AUX
                 // Negative IDs are clamped before the uint cast. The offline ID -1 becomes device
                 // 0 rather than 4294967295.
                 sParams.DeviceID = (uint)Math.Max(0, this.mFormMain.DeviceID);
-                sParams.Pattern = (rdobtnD10_2.Checked == true) ? AUXPattern.PATTERN_D102 : AUXPattern.PATTERN_PRBS7;
+                sParams.Pattern = (rdobtnD10_2.Checked == true) ? AUXPattern.D10_2 : AUXPattern.PRBS7;
                 sParams.LinkRate = (rdobtnHBRRate.Checked == true) ? AUXBitRate.HBR : AUXBitRate.RBR;
-                sParams.SSC = (rdobtnSSCEnabled.Checked == true) ? AUXSSC.ENABLED : AUXSSC.DISABLED;
+                sParams.SSC = (rdobtnSSCEnabled.Checked == true) ? AUXSSC.Enabled : AUXSSC.Disabled;
 
                 // Any other state falls through to 1200 mV.
                 if(rdobtn400mV.Checked == true)
-                    sParams.Voltage = AUXVoltage.V_400mV;
+                    sParams.Voltage = AUXVoltage._400mV;
                 else if(rdobtn600mV.Checked == true)
-                    sParams.Voltage = AUXVoltage.V_600mV;
+                    sParams.Voltage = AUXVoltage._600mV;
                 else if(rdobtn800mV.Checked == true)
-                    sParams.Voltage = AUXVoltage.V_800mV;
+                    sParams.Voltage = AUXVoltage._800mV;
                 else
-                    sParams.Voltage = AUXVoltage.V_1200mV;
+                    sParams.Voltage = AUXVoltage._1200mV;
 
                 // Any other state falls through to 9.5 dB.
                 if(rdobtnNone.Checked == true)
-                    sParams.PreEmphasis = AUXPreEmphasis.NONE;
+                    sParams.PreEmphasis = AUXPreEmphasis._0dB;
                 else if(rdobtn35dB.Checked == true)
-                    sParams.PreEmphasis = AUXPreEmphasis.V_3_5dB;
+                    sParams.PreEmphasis = AUXPreEmphasis._3_5dB;
                 else if(rdobtn6dB.Checked == true)
-                    sParams.PreEmphasis = AUXPreEmphasis.V_6dB;
+                    sParams.PreEmphasis = AUXPreEmphasis._6dB;
                 else
-                    sParams.PreEmphasis = AUXPreEmphasis.V_9d5dB;
+                    sParams.PreEmphasis = AUXPreEmphasis._9_5dB;
 
                 // The struct is boxed when queued, so the worker gets a copy. All controls are
                 // read here on the UI thread, and the worker never touches them.
@@ -191,7 +191,7 @@ namespace Beltara.DisplayPort.AUX
                     //Update main form that thread is now running
                     this.mFormMain.Mode = TestMode.SourceTesting;
 
-                    this.mAuxControl.PHYSetSsc(sParams.SSC == AUXSSC.ENABLED);
+                    this.mAuxControl.PHYSetSsc(sParams.SSC == AUXSSC.Enabled);
                     this.mAuxControl.PHYTest(sParams.Voltage, sParams.PreEmphasis, 4, sParams.LinkRate, sParams.Pattern);
                 }
                 else

@@ -612,10 +612,10 @@ namespace Beltara.DisplayPort.AUX
             try
             {
                 // The vendor index casts straight to SinkDUTTypes because InitCombos adds item i
-                // for enum value i. Rate index 0 is the RBR entry and maps to LBR; any other index
+                // for enum value i. Rate index 0 is the RBR entry and maps to RBR; any other index
                 // maps to HBR.
                 SinkTestParams param = new SinkTestParams((SinkDUTTypes) (byte) cmboSinkVendor.SelectedIndex,
-                                                          (cmboSinkLinkRate.SelectedIndex == 0) ? AUXBitRate.LBR : AUXBitRate.HBR,
+                                                          (cmboSinkLinkRate.SelectedIndex == 0) ? AUXBitRate.RBR : AUXBitRate.HBR,
                                                           (byte) 0x84, (byte) cmboSinkLane.SelectedIndex);
                 // SoftResetTimeout from the exe config; 1000 if absent or unparsable.
                 param.WaitTime = GetSoftResetTimeout();
@@ -1005,7 +1005,7 @@ namespace Beltara.DisplayPort.AUX
                     sdType = (SinkDUTTypes) (byte) i;
                     switch( sdType )
                     {
-                    case SinkDUTTypes.ST_Genesis:   // '\' is an invalid character for enums.
+                    case SinkDUTTypes.STGenesis:   // '\' is an invalid character for enums.
                         sType = "ST\\Genesis";
                         break;
                     default:

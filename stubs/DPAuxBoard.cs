@@ -2,7 +2,7 @@
 // It plays a sound board with one sink on its AUX cable: FPGA registers, the controller's own
 // sink memory, and the sink's DPCD as a plain byte memory loaded from a text image. Settings, read
 // when a board is opened: DPAUX_BOARDS (boards present, default 1) and DPAUX_SINK (image file,
-// default DefaultSink.txt beside this assembly, or "none" for no sink attached).
+// default DefaultSink.txt in the program's folder, or "none" for no sink attached).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -45,7 +45,7 @@ namespace DPAuxBoard
 
             string image = Environment.GetEnvironmentVariable("DPAUX_SINK");
             if (string.IsNullOrEmpty(image))
-                image = Path.Combine(Path.GetDirectoryName(typeof(Board).Assembly.Location), "DefaultSink.txt");
+                image = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DefaultSink.txt");
             if (image == "none")
                 return new Board(null);
 

@@ -779,13 +779,14 @@ namespace Beltara.DisplayPort.AUX
                     CheckDUT( new SinkTestParams(false) );
 
                     // 0x84 holds a lane count of 4 in the low five bits and bit 0x80 as the SSC
-                    // bit. If the DUT reports 2 lanes, the request becomes 0x80 | 2 = 0x82. A
-                    // reported count of 0 leaves the request as it is.
+                    // bit. If the DUT reports 2 lanes (0x82 or 0x02), the request becomes 0x80 | 2
+                    // = 0x82. A reported count of 0 leaves the request as it is.
                     byte bySetLanes = (byte)(param.EnabledLanes & 0x1F);
                     byte bySetSSC   = (byte)(param.EnabledLanes & 0x80);
-                    if( mDUTMaxLanes > 0  && mDUTMaxLanes < bySetLanes )
+                    byte byDUTLanes = (byte)(mDUTMaxLanes & 0x1F);
+                    if( byDUTLanes > 0  && byDUTLanes < bySetLanes )
                     {
-                        param.EnabledLanes = (byte)( bySetSSC | mDUTMaxLanes );
+                        param.EnabledLanes = (byte)( bySetSSC | byDUTLanes );
                     }
 
                     // param is this worker's unboxed copy, so the capped EnabledLanes affects only

@@ -299,8 +299,8 @@ namespace Beltara.DisplayPort.Tests
             ToolStripMenuItem tools = (ToolStripMenuItem)Find<MenuStrip>("menuMain").Items["menuTools"];
             tools.DropDownItems["menuDebugConsole"].PerformClick();
             Form console = Application.OpenForms.OfType<FormDebugConsole>().Single();
-            RichTextBox text = (RichTextBox)console.Controls.Find("rtbConsole", true)[0];
-            Pump(() => text.Lines.Contains(line));
+            ListBox lines = (ListBox)console.Controls.Find("lstConsole", true)[0];
+            Pump(() => lines.Items.Cast<DebugMessageEventArgs>().Any(shown => shown.Message == line));
         }
 
         private void Pump(Func<bool> done)

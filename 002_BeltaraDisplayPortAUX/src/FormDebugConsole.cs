@@ -14,7 +14,7 @@ namespace Beltara.DisplayPort.AUX
     public class FormDebugConsole : System.Windows.Forms.Form
     {
         private System.ComponentModel.Container components = null;
-        private System.Windows.Forms.RichTextBox rtbConsole;
+        private System.Windows.Forms.ListBox lstConsole;
 
         private DPAuxControllerManager.DataReport mDataReport;
 
@@ -48,24 +48,25 @@ namespace Beltara.DisplayPort.AUX
         /// </summary>
         private void InitializeComponent()
         {
-            this.rtbConsole = new System.Windows.Forms.RichTextBox();
+            this.lstConsole = new System.Windows.Forms.ListBox();
             this.SuspendLayout();
             // 
-            // rtbConsole
+            // lstConsole
             // 
-            this.rtbConsole.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.rtbConsole.Font = new System.Drawing.Font("Courier New", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
-            this.rtbConsole.Name = "rtbConsole";
-            this.rtbConsole.TabIndex = 0;
-            this.rtbConsole.Text = "";
-            this.rtbConsole.WordWrap = false;
+            this.lstConsole.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.lstConsole.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed;
+            this.lstConsole.Font = new System.Drawing.Font("Courier New", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
+            this.lstConsole.IntegralHeight = false;
+            this.lstConsole.Name = "lstConsole";
+            this.lstConsole.TabIndex = 0;
+            this.lstConsole.DrawItem += new System.Windows.Forms.DrawItemEventHandler(this.lstConsole_DrawItem);
             // 
             // FormDebugConsole
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(480, 320);
-            this.Controls.Add(this.rtbConsole);
+            this.ClientSize = new System.Drawing.Size(520, 320);
+            this.Controls.Add(this.lstConsole);
             this.Name = "FormDebugConsole";
             this.Text = "Debug Console";
             this.ResumeLayout(false);
@@ -113,11 +114,38 @@ namespace Beltara.DisplayPort.AUX
                 return;
             }
 
-            int nStart = rtbConsole.TextLength;
-            rtbConsole.AppendText(e.Message + Environment.NewLine);
-            rtbConsole.Select(nStart, e.Message.Length);
-            rtbConsole.SelectionColor = e.Color;
-            rtbConsole.Select(rtbConsole.TextLength, 0);
+            lstConsole.Items.Add(e);
+            if (this.Visible)
+                ScrollToEnd();
+        }
+
+        protected override void OnVisibleChanged(EventArgs e)
+        {
+            base.OnVisibleChanged(e);
+            if (this.Visible)
+                ScrollToEnd();
+        }
+
+        /// <summary>
+        /// Keeps the newest line in view at the bottom.
+        /// </summary>
+        private void ScrollToEnd()
+        {
+            lstConsole.TopIndex = Math.Max(0, lstConsole.Items.Count - lstConsole.ClientSize.Height / lstConsole.ItemHeight);
+        }
+
+        /// <summary>
+        /// Each line is the DebugMessageEventArgs it came in, drawn in its colour.
+        /// </summary>
+        private void lstConsole_DrawItem(object sender, DrawItemEventArgs e)
+        {
+            e.DrawBackground();
+            if (e.Index >= 0)
+            {
+                DebugMessageEventArgs line = (DebugMessageEventArgs)lstConsole.Items[e.Index];
+                using (Brush brush = new SolidBrush(line.Color))
+                    e.Graphics.DrawString(line.Message, e.Font, brush, e.Bounds);
+            }
         }
     }
 }

@@ -465,7 +465,7 @@ private System.ComponentModel.IContainer components;
                 strbldr = new StringBuilder("Self Test:  FAILED.  The following errors occured during Self Test Initialization:\n", MAX_CAPACITY);
                 for (int n = 0; n < arrMessages.Count; n++)
                     strbldr.AppendFormat("{0:D2}.  {1}\n", n + 1, arrMessages[n]);
-                MessageBox.Show(this.mFormMain, strbldr.ToString(), "Self Test Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                DisplayMessage("Self Test Error", strbldr.ToString(), MessageBoxIcon.Error);
                 bResult = false;
             }
 
